@@ -1,0 +1,42 @@
+namespace EVVEVAN.FV2016.Web.Models
+{
+    using EVVEVAN.FV2016.Web.Models.Candidate;
+    using EVVEVAN.Web.UI.Model;
+    using EVVEVAN.Web.UI.Model.ArticleComponents.Constituencies;
+    using EVVEVAN.FV2016.Service.Helpers;
+
+    /// <summary>
+    /// Common base for election page models. It sets up every shared article list as empty and
+    /// records election-day status.
+    /// </summary>
+    public class FvViewBase : ViewBase
+    {
+        public FvViewBase()
+        {
+            PrioritizedNews = new ArticleList();
+            LatestNews = new ArticleList();
+            MostRead24Hour = new ArticleList();
+            MostReadLastWeek = new ArticleList();
+            TopShared = new ArticleList();
+            RightColumnLatestNews = new ArticleList();
+            RightColumnPrioritized = new ArticleList();
+            OverviewPrioritizedNews = new ArticleList();
+            OverviewRecentNews = new ArticleList();
+            CurrentTopics = new ArticleList();
+            TopSpots = new ArticleList();
+            Spots = new ArticleList();
+            Analytics = new ArticleList();
+            Video = new ArticleList();            
+            Audio = new ArticleList();
+            // Evaluated once when the model is built, so the value holds for the whole request.
+            ElectionDayHasStarted = TimeHelper.ElectionDayHasStarted();
+        }
+
+        /// <summary>
+        /// Left null unless set. Views must check it before use.
+        /// </summary>
+        public TaletidViewModel Taletid { get; set; }
+
+        public bool ElectionDayHasStarted { get; set; }
+    }
+}
