@@ -7,11 +7,11 @@ using System.Web;
 
 using AutoMapper;
 using EVVEVAN.FV2016.Service.App_Start;
-using EVVEVAN.FV2016.Service.Contract;
 using EVVEVAN.FV2016.Service.Helpers;
 using EVVEVAN.FV2016.Service.Models;
 using EVVEVAN.FV2016.Web.Models;
 using EVVEVAN.FV2016.Web.Models.Candidate;
+using EVVEVAN.FV2016.Web.Mvc;
 using EVVEVAN.Redesign.Configuration.Service;
 using EVVEVAN.Redesign.Configuration.Service.Contract;
 using EVVEVAN.Redesign.Configuration.Service.Model;
@@ -21,7 +21,6 @@ using EVVEVAN.Redesign.PsdbService.Service;
 using EVVEVAN.Redesign.PsdbService.Service.Contract;
 using EVVEVAN.Redesign.PsdbService.Service.Model;
 using EVVEVAN.WCMS.Web.Mvc.IO.Contract;
-using EVVEVAN.Web.UI.Enums;
 using EVVEVAN.Web.UI.Model;
 using EVVEVAN.Web.UI.Model.ArticleComponents;
 using DRCMSRedesign.Contracts;
@@ -448,6 +447,11 @@ namespace EVVEVAN.FV2016.Web
                 Postings = originAgent.Postings.Select(x => UpdatePriority(x, priority)).ToList()
             };
             return forcedAgent;
+        }
+
+        private static Posting UpdatePriority(Posting posting, int priority)
+        {
+            return new Posting { PostingGuid = posting.PostingGuid, Headline = posting.Headline, Url = posting.Url, Priority = priority };
         }
 
         private static string GetPsdbBaseUrl(string key)

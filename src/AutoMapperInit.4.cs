@@ -7,22 +7,12 @@ using EVVEVAN.FV2016.Service.Models;
 using EVVEVAN.FV2016.Service.Models.Results;
 using EVVEVAN.FV2016.Web.Models.Home;
 using DRCMSRedesign.Contracts;
-using EVVEVAN.FV2016.Web.Models.Post;
 using EVVEVAN.FV2016.Web.Models.Candidate;
 using EVVEVAN.FV2016.Web.Models.Shared;
-using EVVEVAN.FV2016.Web.UIBindings;
-using EVVEVAN.Redesign.CommonUI.Code;
-using EVVEVAN.Redesign.CommonUI.Code.Enums;
-using EVVEVAN.Redesign.CommonUI.Resources;
-using EVVEVAN.Redesign.CommonUI.UIHelpers;
-using EVVEVAN.Sosy.Core.Enums;
-using EVVEVAN.Sosy.Core.Models.UI;
 using EVVEVAN.WCMS.Web.UIBindings.Extensions;
-using EVVEVAN.WCMS.Web.UIBindings.Model.Search;
-using EVVEVAN.Web.Mvc.Routing;
-using EVVEVAN.Web.UI.Implementation;
 using Newtonsoft.Json;
 using EVVEVAN.Web.UI.Model;
+using EVVEVAN.FV2016.Web.Mvc;
 
 namespace EVVEVAN.FV2016.Web
 {
@@ -32,7 +22,7 @@ namespace EVVEVAN.FV2016.Web
         {
             // Service-layer mappings are set up first; the Initialize call below then builds the
             // web-layer mappings.
-            EVVEVAN.FV2016.Service.AutoMapper.AutoMapperInit.Configure();
+            EVVEVAN.FV2016.Service.App_Start.AutoMapperInit.Configure();
 
             Mapper.Initialize(dr =>
             {

@@ -3,15 +3,9 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Web;
 using AutoMapper;
-using EVVEVAN.DRCMSRedesign.Presentation.Web.Components.ArticleComponents.Factories;
-using EVVEVAN.DRCMSRedesign.Presentation.Web.Components.ArticleComponents.Respositories;
-using EVVEVAN.DRCMSRedesign.Presentation.Web.Components.ArticleComponents.Respositories.Model;
-using EVVEVAN.DRCMSRedesign.Presentation.Web.Components.ArticleComponents.Respositories.Model.Enums;
 using EVVEVAN.DRCMSRedesign.Presentation.Web.Extensions;
 using EVVEVAN.DRCMSRedesign.Presentation.Web.Models;
-using EVVEVAN.DRCMSRedesign.Presentation.Web.Models.Enums;
 using EVVEVAN.DRCMSRedesign.Presentation.Web.Models.Media;
-using EVVEVAN.DRCMSRedesign.Presentation.Web.Models.ScheduledEvent;
 using EVVEVAN.FV2016.Service.Models;
 using EVVEVAN.FV2016.Service.Models.Elections;
 using EVVEVAN.FV2016.Service.Models.Results;
@@ -20,49 +14,23 @@ using EVVEVAN.FV2016.Web.Components.Candidate.Model;
 using EVVEVAN.FV2016.Web.Components.Candidate.Model.Helpers;
 using EVVEVAN.FV2016.Web.Factories;
 using EVVEVAN.FV2016.Web.Model;
-using EVVEVAN.FV2016.Web.Resources;
 using EVVEVAN.Redesign.Configuration.Service.Model;
-using EVVEVAN.Redesign.Configuration.Service.Model.Action;
-using EVVEVAN.Redesign.InitiativService.Service.Enums;
-using EVVEVAN.Redesign.InitiativService.Service.Model;
-using EVVEVAN.Redesign.Routing.Data;
-using EVVEVAN.Redesign.Services.Geografi.Service.Model;
-using EVVEVAN.Redesign.Services.GraphQL.Channels.Model;
-using EVVEVAN.Redesign.Services.ScheduleService.Service.Model;
-using EVVEVAN.Redesign.Services.Search.Service.Model;
-using EVVEVAN.WCMS.Web.UI.Model.ArticleComponent;
-using EVVEVAN.WCMS.Web.UI.RenderEngine;
 using EVVEVAN.Web.UI.Model.ArticleComponents;
-using EVVEVAN.Web.UI.Model.SEO;
 using DRCMSRedesign.Contracts;
-using DRCMSRedesign.Contracts.ScheduledEvents;
 using EVVEVAN.Redesign.PsdbService.Service.Model;
 using EVVEVAN.Redesign.Data.Services.Share.Repository;
 using EVVEVAN.Redesign.Data.Services.Share.Repository.Model;
-using EVVEVAN.Taxonomy.ServiceProxy.Model;
 using EVVEVAN.FV2016.Web.Factories.Response.Candidate;
 using EVVEVAN.FV2016.Web.Factories.Response.Party;
-using EVVEVAN.DRCMSRedesign.Presentation.Web.Components.Contracts.Specials.Models;
-using EVVEVAN.Common.RESTClient.Contracts.Models.Schedule;
-using EVVEVAN.Common.RESTClient.Contracts.Models.Scheduler;
 using EVVEVAN.FV2016.Web.Factories.ApiGatewayElectionList.Models.General;
 using EVVEVAN.FV2016.Web.Model.ApiGateway;
 using EVVEVAN.FV2016.Web.Factories.ApiGatewayElectionList.Models.Results;
 using EVVEVAN.FV2016.Web.Factories.Response.Common;
 using EVVEVAN.FV2016.Web.Factories.ApiGatewayElectionList.Models;
-using DRCMSRedesign.Contracts.Associations;
-using EVVEVAN.WCMS.Web.UI.Model.Data;
-using EVVEVAN.Configuration.Service.Proxy.Model;
-using EVVEVAN.Redesign.Services.ScheduleService.Service.Model.SportChannels;
-using EVVEVAN.FV2016.Web.Factories.Candidate.Model;
-using DRCMSRedesign.Contracts.Enums;
-using EVVEVAN.Search.Service.Proxy.Model.Area.Model;
-using EVVEVAN.EmbeddedMedia.Service.Model.Enums;
-using EVVEVAN.DRCMSRedesign.Presentation.Web.Models.EmbedCode;
 
 namespace EVVEVAN.FV2016.Web
 {
-    public static class AutoMapperInit
+    public static partial class AutoMapperInit
     {
         private static ArticleWrapper agentContent;
 

@@ -1,7 +1,5 @@
 using System.Collections.Generic;
-using EVVEVAN.Common.RESTClient.Proxy.Others.Team.UI;
 using EVVEVAN.FV2016.Service.Models.WebCMS;
-using EVVEVAN.WCMS.Web.Mvc.Routing;
 
 namespace EVVEVAN.FV2016.Web
 {

@@ -47,11 +47,10 @@ namespace EVVEVAN.FV2016.Web.Controllers
 
             var parties = Mapper.Map<IEnumerable<Party>>(_partyService.GetParties().OrderBy(p => p.Letter)).ToList();
             int letter;
-            var orderedParties = new List<Party>();
+            var orderedParties = parties;
 
             // Parties come sorted by Letter as strings. If the first letter parses as a number,
-            // that party is moved to the end of the list. Otherwise orderedParties stays empty and
-            // the ballot lists no parties.
+            // that party is moved to the end of the list. Otherwise the parties keep that order.
             if (int.TryParse(parties[0].Letter, out letter))
             {
                 var party = parties[0]; parties.RemoveAt(0);

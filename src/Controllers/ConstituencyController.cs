@@ -55,6 +55,21 @@ namespace EVVEVAN.FV2016.Web.Controllers
             return Json(constituencyModel, JsonRequestBehavior.AllowGet);
         }
 
+        /// <summary>
+        /// Returns the street of an address with its constituency as JSON, like ConstituencyInfo;
+        /// 404 for an address the data does not hold. The house number is not needed to find it.
+        /// </summary>
+        [OutputCache(Location = System.Web.UI.OutputCacheLocation.Downstream, Duration = 180)]
+        public ActionResult HouseNumbers(int postcode, string streetname)
+        {
+            var street = _constituencyService.GetStreet(postcode, streetname);
+            if (street == null) return HttpNotFound();
+
+            var streetModel = Mapper.Map<Street>(street);
+            streetModel.Constituency = Mapper.Map<Constituency>(street.Constituency);
+            return Json(streetModel, JsonRequestBehavior.AllowGet);
+        }
+
 
         /// <summary>
         /// Same data as Index, but no URN is ensured, so this page is not tagged for search.

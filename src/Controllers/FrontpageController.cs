@@ -1,5 +1,3 @@
-using EVVEVAN.Common.Mvc.OutputCache;
-using EVVEVAN.FV2016.Service.Exceptions;
 using EVVEVAN.FV2016.Service.Interfaces;
 using EVVEVAN.FV2016.Web.Models;
 using EVVEVAN.FV2016.Web.Helpers;

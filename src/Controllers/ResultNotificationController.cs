@@ -1,4 +1,3 @@
-using EVVEVAN.Common.Mvc.OutputCache;
 using EVVEVAN.FV2016.Service.Interfaces;
 using EVVEVAN.FV2016.Web.Helpers;
 using EVVEVAN.Web.UI;

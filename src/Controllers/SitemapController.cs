@@ -1,4 +1,3 @@
-using EVVEVAN.Common.Mvc.OutputCache;
 using EVVEVAN.FV2016.Service.Interfaces;
 using Newtonsoft.Json;
 using System;

@@ -1,4 +1,3 @@
-using EVVEVAN.Common.Mvc.OutputCache;
 using System.Collections.Generic;
 using System.Web.Mvc;
 using EVVEVAN.FV2016.Web.Helpers;

@@ -1,9 +1,6 @@
-using EVVEVAN.Common.Mvc.ElmahHandling;
-using EVVEVAN.Common.Mvc.ValidateRequestHeader;
 using System.Diagnostics;
 using System.Reflection;
 using System.Web.Mvc;
-using EVVEVAN.FV2016.Service.Exceptions;
 using HttpStatusCodeResult = System.Web.Mvc.HttpStatusCodeResult;
 
 namespace EVVEVAN.FV2016.Web.Controllers

@@ -1,4 +1,3 @@
-using EVVEVAN.Common.Mvc.OutputCache;
 using EVVEVAN.FV2016.Service.Helpers;
 using System;
 using System.Web.Mvc;
@@ -13,14 +12,14 @@ namespace EVVEVAN.FV2016.Web.Controllers
     {
         public ActionResult Index()
         {
-            // PollsClosed and ElectionClosed are both set from the same external-content disable
-            // time.
+            // PollsClosed is the time the polling stations close; ElectionClosed is the
+            // external-content disable time.
             var returnModel = new TestTime
                 {
                     ConvertedNow = TimeHelper.Now(),
                     ServerNow = DateTime.Now,
                     ElectionDay = TimeHelper.ElectionDayStart,
-                    PollsClosed = TimeHelper.ExternalElectionContentDisableTime,
+                    PollsClosed = TimeHelper.PollStationsClosedTime,
                     ElectionClosed = TimeHelper.ExternalElectionContentDisableTime
             };
 

@@ -36,5 +36,9 @@ namespace EVVEVAN.FV2016.Web.Models
         /// Page identifier, left null unless a controller sets it.
         /// </summary>
         public string Page { get; set; }
+
+        public ArticleList LatestFromAnalytic { get; set; }
+        public ArticleListExtension FactBoxRelatedContent { get; set; }
+        public CandidateArticleList CandidatesInArticle { get; set; }
     }
 }

@@ -16,5 +16,10 @@ namespace EVVEVAN.FV2016.Web.Models
             SlideShow = new ArticleList();
             Focusbands = new ArticleList();
         }
+
+        public ArticleList MediaBands { get; set; }
+        public ArticleList PsdbBand { get; set; }
+        public ArticleList SlideShow { get; set; }
+        public ArticleList Focusbands { get; set; }
     }
 }

@@ -2,7 +2,6 @@ namespace EVVEVAN.FV2016.Web.Models
 {
     using EVVEVAN.FV2016.Web.Models.Candidate;
     using EVVEVAN.Web.UI.Model;
-    using EVVEVAN.Web.UI.Model.ArticleComponents.Constituencies;
     using EVVEVAN.FV2016.Service.Helpers;
 
     /// <summary>
@@ -38,5 +37,21 @@ namespace EVVEVAN.FV2016.Web.Models
         public TaletidViewModel Taletid { get; set; }
 
         public bool ElectionDayHasStarted { get; set; }
+
+        public ArticleList PrioritizedNews { get; set; }
+        public ArticleList LatestNews { get; set; }
+        public ArticleList MostRead24Hour { get; set; }
+        public ArticleList MostReadLastWeek { get; set; }
+        public ArticleList TopShared { get; set; }
+        public ArticleList RightColumnLatestNews { get; set; }
+        public ArticleList RightColumnPrioritized { get; set; }
+        public ArticleList OverviewPrioritizedNews { get; set; }
+        public ArticleList OverviewRecentNews { get; set; }
+        public ArticleList CurrentTopics { get; set; }
+        public ArticleList TopSpots { get; set; }
+        public ArticleList Spots { get; set; }
+        public ArticleList Analytics { get; set; }
+        public ArticleList Video { get; set; }
+        public ArticleList Audio { get; set; }
     }
 }

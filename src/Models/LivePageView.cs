@@ -1,5 +1,4 @@
 using EVVEVAN.AcCommonUI.Models.LivePage;
-using EVVEVAN.FV2016.Web.Models.ArticleComponents;
 using EVVEVAN.Web.UI.Model;
 using EVVEVAN.FV2016.Service.Helpers;
 
@@ -14,5 +13,7 @@ namespace EVVEVAN.FV2016.Web.Models
         {
             LivePageViewModel = new LivePageViewModel();
         }
+
+        public LivePageViewModel LivePageViewModel { get; set; }
     }
 }

@@ -12,5 +12,8 @@ namespace EVVEVAN.FV2016.Web.Models
             RelatedVideoArticleList1 = new ArticleList();
             RelatedVideoArticleList2 = new ArticleList();
         }
+
+        public ArticleList RelatedVideoArticleList1 { get; set; }
+        public ArticleList RelatedVideoArticleList2 { get; set; }
     }
 }

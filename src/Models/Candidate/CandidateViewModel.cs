@@ -55,5 +55,18 @@ namespace EVVEVAN.FV2016.Web.Models.Candidate
         public double Share { get; set; }
 
         public bool IsElected { get; set; }
+
+        public CandidateArticleList ProfileViewModel { get; set; }
+        public MainPointsViewModel MainPointsViewModel { get; set; }
+        public FactViewModel FactViewModel { get; set; }
+        public PartyArticleViewModel PartyArticleViewModel { get; set; }
+        public QuestionsAndAnswersViewModel QuestionsAndAnswersViewModel { get; set; }
+        public SocialMediaSitesViewModel SocialMediaSitesViewModel { get; set; }
+        public string UrlFriendlyName { get; set; }
+        public string FlickrImageUrl { get; set; }
+        public global::DRCMSRedesign.Contracts.ArticleWrapper ArticleWrapper { get; set; }
+        public EVVEVAN.Web.UI.Model.ArticleList LatestNewsBig { get; set; }
+        public EVVEVAN.Web.UI.Model.ArticleList HasNewestPosts { get; set; }
+        public bool IsPreview { get; set; }
     }
 }

@@ -18,5 +18,6 @@ namespace EVVEVAN.FV2016.Web.Models.Candidate
         public string Education { get; set; }
         public string Blog { get; set; }
         public string Video { get; set; }
+        public FactViewModel Facts { get; set; }
     }
 }

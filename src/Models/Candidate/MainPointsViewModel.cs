@@ -8,6 +8,7 @@ namespace EVVEVAN.FV2016.Web.Models.Candidate
         #region Properties
         public string Name { get; set; }
         public string Video { get; set; }
+        public MainPointsViewModel MainPoints { get; set; }
         /// <summary>
         /// A public field, initialised so views can add points without a null check.
         /// </summary>

@@ -9,6 +9,7 @@ namespace EVVEVAN.FV2016.Web.Models.Candidate
         #region Properties
         public string PartyLetter { get; set; }
         public string PartyName { get; set; }
+        public PartyArticleViewModel PartyHeadLine { get; set; }
         #endregion
 
         // Constructor

@@ -10,6 +10,7 @@ namespace EVVEVAN.FV2016.Web.Models.Candidate
         public string Name { get; set; }
         public string FacebookUrl { get; set; }
         public string TwitterUrl { get; set; }
+        public SocialMediaSitesViewModel SocialMediaSites { get; set; }
         #endregion
 
         //Constructor

@@ -19,5 +19,8 @@ namespace EVVEVAN.FV2016.Web.Models.Match
         public string ConstituencySlug { get; set; }
 
         public string MatchCandidateName { get; set; }
+
+        public List<string> TopResults { get; set; }
+        public List<string> BottomResults { get; set; }
     }
 }

@@ -1,0 +1,49 @@
+namespace EVVEVAN.FV2016.Web.Factories.ApiGatewayElectionList.Models
+{
+    public class BasicCandidateResponseV3
+    {
+        public string Party { get; set; }
+        public string PartyMnShortname { get; set; }
+        public string LocalArea { get; set; }
+    }
+
+    public class CandidateResponseV3
+    {
+        public string Party { get; set; }
+        public string BallotNumber { get; set; }
+        public string PartyMnShortname { get; set; }
+        public string LocalArea { get; set; }
+    }
+
+    public class LocalAreaResponse
+    {
+        public class Candidate
+        {
+            public string ID { get; set; }
+            public int BallotNumber { get; set; }
+            public string Name { get; set; }
+            public string Party { get; set; }
+            public string PartyMnShortname { get; set; }
+            public string PartyColor { get; set; }
+            public LocalAreaResponse.Party[] PartyType { get; set; }
+            public string LocalArea { get; set; }
+            public string AreaCode { get; set; }
+            public string WeightedVotes { get; set; }
+            public string ElectedInRegion { get; set; }
+
+            /// <summary>
+            /// "T" when the candidate is elected outside the own region, else "F".
+            /// </summary>
+            public string IsOutsideRegion { get; set; }
+
+            public int NationalOrder { get; set; }
+            public int RegionalOrder { get; set; }
+            public int Age { get; set; }
+        }
+
+        public class Party
+        {
+            public string Title { get; set; }
+        }
+    }
+}
