@@ -10,6 +10,7 @@ using EVVEVAN.Common.RESTClient;
 using EVVEVAN.FV2016.Service.Interfaces;
 using EVVEVAN.FV2016.Service.Models.WebCMS;
 using EVVEVAN.FV2016.Service.Services;
+using EVVEVAN.FV2016.Web.Mvc;
 using EVVEVAN.FV2016.Web.PoliticianLink;
 using EVVEVAN.Redesign.Configuration.Service;
 using EVVEVAN.Redesign.Configuration.Service.Contract;
@@ -32,6 +33,8 @@ namespace EVVEVAN.FV2016.Web
     {
         protected void Application_Start()
         {
+            ViewEngines.Engines.Clear();
+            ViewEngines.Engines.Add(new CaseInsensitiveRazorViewEngine());
             FilterConfig.RegisterGlobalFilters(GlobalFilters.Filters);
             RouteConfig.RegisterRoutes(RouteTable.Routes);
 
