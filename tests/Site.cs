@@ -76,11 +76,13 @@ namespace EVVEVAN.FV2016.Tests
             }
         }
 
+        /// <summary>
+        /// Writes the file and gives the site the moment it takes to see the change and restart.
+        /// </summary>
         private static void Replace(string path, string text)
         {
-            File.WriteAllText(path + ".new", text);
-            File.Copy(path + ".new", path, true);
-            File.Delete(path + ".new");
+            File.WriteAllText(path, text);
+            Thread.Sleep(3000);
         }
     }
 

@@ -61,13 +61,16 @@ namespace EVVEVAN.Redesign.Configuration.Service
 
 namespace EVVEVAN.Redesign.PsdbService.Service.Model
 {
+    /// <summary>
+    /// Video and TvVideo are the TV, Audio the radio.
+    /// </summary>
     public enum MediaType
     {
         Tv,
         Radio,
-        Video,
-        Audio,
-        TvVideo
+        Video = Tv,
+        Audio = Radio,
+        TvVideo = Tv
     }
 
     public class ProgramEpisode
