@@ -1,6 +1,7 @@
 using System;
 using System.Linq;
 using System.Net;
+using System.Text.RegularExpressions;
 using Newtonsoft.Json.Linq;
 using Xunit;
 
@@ -81,6 +82,70 @@ namespace EVVEVAN.FV2016.Tests
                     Assert.Equal(HttpStatusCode.NotFound, Site.Get("/services/externalmodules/" + url).Status);
                 Assert.Equal(HttpStatusCode.OK, Site.Get("/services/externalmodules/timestamp").Status);
             });
+        }
+
+        [Fact]
+        public void BannerOnElectionDayShowsTheStreamThePreElectionPostAndTenCandidates()
+        {
+            var banner = Site.Get("/services/externalmodules/banner?jumpTo=electionday").Text;
+
+            Assert.Contains("<p class=\"election-state\">Live</p>", banner);
+            Assert.Contains("Stream: //stream-capture.example/dr1.jpg", banner);
+            Assert.Contains("<p class=\"scribble\">I morgen går Danmark til valg.</p>", banner);
+            Assert.Equal(10, Regex.Matches(banner.Split(new[] { "<ul class=\"candidates\">" }, StringSplitOptions.None)[1].Split(new[] { "</ul>" }, StringSplitOptions.None)[0], "<li>").Count);
+        }
+
+        [Fact]
+        public void BannerWhenResultsComeInShowsTheNationalPartyResults()
+        {
+            var banner = Site.Get("/services/externalmodules/bannermobile?jumpTo=RESULTSIN").Text;
+
+            Assert.Contains("<p class=\"election-state\">PartyResults</p>", banner);
+            Assert.Contains("<h2 class=\"area\">Hele landet</h2>", banner);
+            Assert.DoesNotContain("Fyns Storkreds", banner);
+            Assert.DoesNotContain("block-red", banner);
+        }
+
+        [Fact]
+        public void BannerAfterTheElectionShowsEachAreasRedAndBlueBlocks()
+        {
+            var banner = Site.Get("/services/externalmodules/banner?jumpTo=ELECTIONCLOSED").Text;
+
+            Assert.Contains("<p class=\"election-state\">NationalResults</p>", banner);
+            Assert.Contains("<li class=\"block-red\">F B Å Ø A</li>", banner);
+            Assert.Contains("<li class=\"block-blue\">O V C</li>", banner);
+            Assert.Contains("<li class=\"block-red\">Ø A</li>", banner);
+            Assert.Equal(3, Regex.Matches(banner, "block-red").Count);
+        }
+
+        [Fact]
+        public void BannerHtmlUsesTheElectionTimesAndShowsTheStreamWithTheNationalResults()
+        {
+            var banner = Site.Get("/services/externalmodules/bannerhtml?jumpTo=ELECTIONCLOSED").Text;
+
+            Assert.Contains("<p class=\"election-state\">NationalResults</p>", banner);
+            Assert.Contains("Stream: //stream-capture.example/dr1.jpg", banner);
+            Assert.Contains("<p class=\"election-state\">PartyResults</p>", Site.Get("/services/externalmodules/bannerhtml?jumpTo=RESULTSIN").Text);
+        }
+
+        [Fact]
+        public void BannerBeforeElectionDayIsPre()
+        {
+            Site.WithSetting("RealElectionDayStart", "2099-01-01T00:00:00", () =>
+            {
+                Site.Eventually(() => Site.Get("/services/externalmodules/banner").Body.Contains(">Pre<"));
+                Assert.Contains("Stream: //stream-capture.example/dr1.jpg", Site.Get("/services/externalmodules/banner").Text);
+            });
+        }
+
+        [Fact]
+        public void TopBandShowsThePartyLeadersAndTheScribbleWhenVideoIsOff()
+        {
+            var band = Site.Get("/services/externalmodules/topbandcandidates").Text;
+
+            Assert.Contains("<h2 class=\"scribble\">Valget live</h2>", band);
+            Assert.Contains("<li>Mette Hansen (A)</li>", band);
+            Assert.Contains("\"s\":\"uffe-elbaek-nielsen\"", band);
         }
     }
 }

@@ -75,5 +75,25 @@ namespace EVVEVAN.FV2016.Tests
             Assert.StartsWith("https://www.facebook.com/dialog/feed?app_id=", location);
             Assert.Contains("&name=" + HttpUtility.UrlEncode("Jeg er 73% enig med Mette Hansen fra Socialdemokratiet. Hvem er du enig med?") + "&", location);
         }
+
+        [Fact]
+        public void TestPageShowsAllQuestions()
+        {
+            foreach (var url in new[] { "/kandidat-testen", "/kandidat-testen/101" })
+            {
+                var page = Site.Get(url).Text;
+                Assert.Contains("Topskatten skal afskaffes.", page);
+                Assert.Contains("Danmark skal afskaffe forbeholdene over for EU.", page);
+            }
+        }
+
+        [Fact]
+        public void ResultPageShowsTheTestArticle()
+        {
+            var page = Site.Get("/kandidat-testen/resultat/oesterbro/101").Text;
+
+            Assert.Contains("<title>Resultat - Valg 2016</title>", page);
+            Assert.Contains("<h1>Tag kandidattesten</h1>", page);
+        }
     }
 }

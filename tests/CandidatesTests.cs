@@ -1,5 +1,6 @@
 using System.Linq;
 using System.Net;
+using System.Text.RegularExpressions;
 using Newtonsoft.Json.Linq;
 using Xunit;
 
@@ -72,6 +73,59 @@ namespace EVVEVAN.FV2016.Tests
 
             Assert.Equal(9 + 6, june.Count);
             Assert.Equal(9, beforeCreation.Count);
+        }
+
+        [Fact]
+        public void CandidatePageShowsTheProfileAndTheAnswersOfACompleteQuestionnaire()
+        {
+            var page = Site.Get("/kandidater/mette-hansen/101").Text;
+
+            Assert.Contains("<h1>Mette Hansen</h1>", page);
+            Assert.Contains("A - Socialdemokratiet", page);
+            Assert.Contains("Hjemmeside: <a href=\"http://www.mette-hansen.dk\">", page);
+            Assert.Contains("<a href=\"https://www.youtube.com/embed/vid101\">", page);
+            Assert.Contains("<strong>Lokalt</strong>: Bedre busser i København", page);
+            Assert.Contains("<a href=\"http://www.facebook.com/mette-hansen\">", page);
+            Assert.Contains("<strong>EU</strong>: Danmark skal afskaffe forbeholdene over for EU.<br>Svar (5): Helt enig & uddybet", page);
+        }
+
+        [Fact]
+        public void CandidatePageLeavesOutTheQuestionsOfAnIncompleteQuestionnaire()
+        {
+            var page = Site.Get("/kandidater/anne-holm/109").Text;
+
+            Assert.Contains("<h1>Anne Holm</h1>", page);
+            Assert.DoesNotContain("Topskatten skal afskaffes.", page);
+        }
+
+        [Fact]
+        public void CandidatePageOfIdZeroIs404()
+        {
+            Assert.Equal(HttpStatusCode.NotFound, Site.Get("/kandidater/nobody/0").Status);
+        }
+
+        [Fact]
+        public void BallotListsTheConstituencysCandidatesByPartyLetterWithTheDigitLetterPartyLast()
+        {
+            var page = Site.Get("/se-din-stemmeseddel/odense-oest").Text;
+
+            Assert.Equal(new[] { "C", "O", "V", "Å", "1" }, PartyLetters(page));
+            Assert.Contains("<a href=\"/nyheder/politik/valg2016/kandidater/pia-kirkegaard/103\">Pia Kirkegaard</a>", page);
+            Assert.Equal(HttpStatusCode.NotFound, Site.Get("/se-din-stemmeseddel/atlantis").Status);
+        }
+
+        [Fact]
+        public void BallotWithoutADigitLetterPartyListsEveryPartyWithCandidates()
+        {
+            Site.WithFile("src/App_Data/parties.json", text => text.Replace("\"Letter\": \"1\"", "\"Letter\": \"Z\""), () =>
+            {
+                Assert.Equal(new[] { "C", "O", "V", "Z", "Å" }, PartyLetters(Site.Get("/se-din-stemmeseddel/odense-oest").Text));
+            });
+        }
+
+        private static string[] PartyLetters(string page)
+        {
+            return Regex.Matches(page, "<h2 class=\"party\">(\\S+) ").Cast<Match>().Select(m => m.Groups[1].Value).ToArray();
         }
     }
 }

@@ -40,5 +40,18 @@ namespace EVVEVAN.FV2016.Tests
         {
             Assert.Equal(HttpStatusCode.NotFound, Site.Get("/housenumbers/5000/Brogade/12").Status);
         }
+
+        [Fact]
+        public void BallotSearchMobileAndNotificationPagesListTheGreaterConstituencies()
+        {
+            foreach (var url in new[] { "/se-din-stemmeseddel", "/find-din-valgkreds", "/resultattilmelding" })
+            {
+                var page = Site.Get(url).Text;
+                Assert.Contains("Københavns Storkreds", page);
+                Assert.Contains("Odense Øst", page);
+                Assert.Contains("Svendborg", page);
+            }
+            Assert.Contains("<a href=\"/se-din-stemmeseddel/noerrebro\">", Site.Get("/se-din-stemmeseddel").Body);
+        }
     }
 }

@@ -98,6 +98,14 @@ namespace EVVEVAN.FV2016.Tests
 
         public HttpStatusCode Status { get; private set; }
         public string Body { get; private set; }
+
+        /// <summary>
+        /// The body with HTML entities decoded.
+        /// </summary>
+        public string Text
+        {
+            get { return WebUtility.HtmlDecode(Body); }
+        }
         public string Location { get; private set; }
         public HttpResponseMessage Message { get; private set; }
     }
