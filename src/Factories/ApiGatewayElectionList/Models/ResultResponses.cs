@@ -1,3 +1,5 @@
+using EVVEVAN.FV2016.Web.Factories.Response.Party;
+
 namespace EVVEVAN.FV2016.Web.Factories.ApiGatewayElectionList.Models.Results
 {
     public class ConstituencyListByConstituencyCombo
@@ -27,34 +29,12 @@ namespace EVVEVAN.FV2016.Web.Factories.ApiGatewayElectionList.Models.Results
 
     public class CandidateReesultResponse
     {
-        public class Candidate
+        /// <summary>
+        /// A party list candidate that also tells whether its party counts person votes.
+        /// </summary>
+        public class Candidate : PartyCandidateResultResponse.Candidate
         {
-            public string ID { get; set; }
-            public string BallotNumber { get; set; }
-            public string Name { get; set; }
-            public string Party { get; set; }
-            public string PartyMnShortname { get; set; }
-            public string PartyColor { get; set; }
-            public PartyResultType[] PartyType { get; set; }
             public bool IsPersonVote { get; set; }
-            public string LocalArea { get; set; }
-            public string AreaCode { get; set; }
-            public string WeightedVotes { get; set; }
-            public string ElectedInRegion { get; set; }
-
-            /// <summary>
-            /// "T" when the candidate is elected outside the own region, else "F".
-            /// </summary>
-            public string IsOutsideRegion { get; set; }
-
-            public int NationalOrder { get; set; }
-            public int RegionalOrder { get; set; }
-            public int Age { get; set; }
-
-            public class PartyResultType
-            {
-                public string Title { get; set; }
-            }
         }
     }
 }
