@@ -64,13 +64,17 @@ namespace EVVEVAN.AcCommonUI.Helpers.LivePage
         {
             var id = new Guid(view.PostingGuid);
             var livePage = livePageService.GetLivePage(id);
-            livePage.Configuration = GetLivePageConfiguration(id, livePageService, socialImages);
+            livePage.Configuration = Configuration(id, livePage, socialImages);
             return livePage;
         }
 
         public static LivePageConfiguration GetLivePageConfiguration(Guid id, ILivePageService livePageService, IEnumerable<ImageInfo> socialImages)
         {
-            var livePage = livePageService.GetLivePage(id);
+            return Configuration(id, livePageService.GetLivePage(id), socialImages);
+        }
+
+        private static LivePageConfiguration Configuration(Guid id, LivePageViewModel livePage, IEnumerable<ImageInfo> socialImages)
+        {
             return new LivePageConfiguration { Id = id, Title = livePage.Title, RefreshSeconds = livePage.RefreshSeconds, SocialImages = socialImages };
         }
     }

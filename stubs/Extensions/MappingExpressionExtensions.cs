@@ -1,4 +1,4 @@
-// Stand-in for the site's own AutoMapper extensions (DRCMS redesign), over the AutoMapper 4 stand-in.
+// Stand-in for the maker's mapping extensions (EVVEVAN.DRCMSRedesign), over the AutoMapper 4 stand-in.
 using AutoMapper;
 
 namespace EVVEVAN.DRCMSRedesign.Presentation.Web.Extensions

@@ -1,4 +1,4 @@
-// Stand-in for the site's own AutoMapper extensions (WCMS UI bindings), over the AutoMapper 4 stand-in.
+// Stand-in for the maker's mapping extensions (EVVEVAN.WCMS UI bindings), over the AutoMapper 4 stand-in.
 using System;
 using AutoMapper;
 
