@@ -22,6 +22,8 @@ site_start() {
       -e "s|__SITE_PORT__|$SITE_PORT|g" -e "s|__STUB_PORT__|$STUB_PORT|g" -e "s|__FCGI_PORT__|$FCGI_PORT|g" \
       "$ROOT/stubs/nginx.conf.template" > "$RUN_DIR/nginx.conf"
   # The wrapper execs mono, so $! is mono's pid. Razor views are compiled (by mcs) on first request.
+  # The proxy sends the site's fetches of fixed outside addresses to the stand-in server.
+  http_proxy="http://127.0.0.1:$STUB_PORT" no_proxy="127.0.0.1,localhost" \
   fastcgi-mono-server4 /applications=/:"$SITE_DIR" /socket=tcp:127.0.0.1:"$FCGI_PORT" /printlog \
       > "$RUN_DIR/mono.log" 2>&1 &
   MONO_PID=$!

@@ -100,6 +100,15 @@ namespace EVVEVAN.FV2016.Tests
         }
 
         [Fact]
+        public void MobileMinRegeringShowsTheTopBarAndFooterOfTheBroadcaster()
+        {
+            var mobile = Site.Get("/min-regering-mobil?id=8").Text;
+
+            Assert.Contains("<div class=\"topbar\"><nav class=\"broadcaster-top\">", mobile);
+            Assert.Contains("<div class=\"footer\"><p class=\"broadcaster-footer\">", mobile);
+        }
+
+        [Fact]
         public void EmbeddedPagesShowTheHtmlOfTheirEmbedUrls()
         {
             Assert.Contains("<div class=\"embed\">Meningsmåling: A 26 %", Site.Get("/meningsmaalinger").Text);

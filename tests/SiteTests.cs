@@ -12,7 +12,7 @@ using Xunit;
 namespace EVVEVAN.FV2016.Tests
 {
     /// <summary>
-    /// J36-J39: status, site disabled, live Q&A comment and placeholder top band.
+    /// J36-J39: status, site disabled, live Q&A comment and placeholder top band; the public prefix.
     /// </summary>
     public class SiteTests
     {
@@ -22,6 +22,17 @@ namespace EVVEVAN.FV2016.Tests
             var version = (string)JObject.Parse(Site.Get("/services/status/index").Body)["Version"];
 
             Assert.Matches(@"^\d+\.\d+\.\d+\.\d+ \(\d+\.\d+\.\d+.*\)$", version);
+        }
+
+        [Fact]
+        public void PublicPrefixGivesThePagesOfTheRoot()
+        {
+            var front = Site.Get("/nyheder/politik/valg2016");
+            var candidate = Site.Get("/nyheder/politik/valg2016/kandidater/mette-hansen/101");
+
+            Assert.Contains("<h1>Valg 2016: Følg valget her</h1>", front.Text);
+            Assert.Equal(Site.Get("/").Body, front.Body);
+            Assert.Equal(Site.Get("/kandidater/mette-hansen/101").Body, candidate.Body);
         }
 
         [Fact]
