@@ -132,13 +132,13 @@ namespace EVVEVAN.FV2016.Web
                 cfg.CreateMap<ArticleWrapper, MunicipalitySearchResponse>()
                    .ForMember(s => s.MunicipalityList, m => m.MapFrom((w, o) => w.ConvertArticleComponentBases<MunicipalitiesSearchComponent, EVVEVAN.DRCMSRedesign.Presentation.Web.Models.Media.MunicipalitySearch>()));
 
-				// Flattens every party candidate of every national candidate item into one
-				// Candidates list. The flattened elements are what the nominated candidate tuple
-				// map in AddCustomMap is written for.
+				// Flattens every party candidate of every national candidate item, paired with its
+				// item, into one Candidates list, as the nominated candidate tuple map in
+				// AddCustomMap takes them.
 				cfg.CreateMap<ArticleWrapper, NationalCandidateResponse>()
 					.ForMember(s => s.Candidates, m =>
 						m.MapFrom(w => w.ConvertArticleComponentBasesToListValues<NationalCandidateComponent, NationalCandidate, NationalCandidateResponse>(
-							t => t.Items.SelectMany(i => i.PartyCandidates).ToList())
+							t => t.Items.SelectMany(i => i.PartyCandidates.Select(c => Tuple.Create(i, c))).ToList())
 						));
                 #endregion
 
@@ -231,6 +231,8 @@ namespace EVVEVAN.FV2016.Web
                 cfg.CreateMap<StructureMap.IContainer, IGlobalCustomSettings>()
                     .ConstructUsing(container => container.GetInstance<IGlobalCustomSettings>());
 
+                cfg.AddCustomMap();
+                cfg.CreateMapGlobalCustomSettings();
             });
 
         }

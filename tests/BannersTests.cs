@@ -139,6 +139,16 @@ namespace EVVEVAN.FV2016.Tests
         }
 
         [Fact]
+        public void BannerWithoutItsConfigurationShowsTheDefaultStream()
+        {
+            Site.WithSetting("BannerConfigUrl", "http://127.0.0.1:8081/cms/", () =>
+            {
+                Site.Eventually(() => Site.Get("/services/externalmodules/topbannerjson").Body.Contains("\"Video\":null"));
+                Assert.Contains("Stream: //stream-capture.example/dr1.jpg", Site.Get("/services/externalmodules/banner?jumpTo=electionday").Text);
+            });
+        }
+
+        [Fact]
         public void TopBandShowsThePartyLeadersAndTheScribbleWhenVideoIsOff()
         {
             var band = Site.Get("/services/externalmodules/topbandcandidates").Text;

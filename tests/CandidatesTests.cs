@@ -28,8 +28,8 @@ namespace EVVEVAN.FV2016.Tests
             Assert.Equal(13, names.Count);
             Assert.Equal(names.OrderBy(n => n).ToList(), names);
             var mette = all.Single(c => (int)c["Id"] == 101);
-            Assert.Equal("/kandidater/Mette Hansen/101", (string)mette["ProfileUrl"]);
-            Assert.Equal("/kandidater/Mette Hansen/101/billede", (string)mette["ImageUrl"]);
+            Assert.Equal("/kandidater/mette-hansen/101", (string)mette["ProfileUrl"]);
+            Assert.Equal("/kandidater/mette-hansen/101/billede", (string)mette["ImageUrl"]);
             Assert.Equal("A", (string)mette["PartyLetter"]);
         }
 
@@ -51,7 +51,7 @@ namespace EVVEVAN.FV2016.Tests
             Assert.Equal(9 + 13, items.Count);
             Assert.Equal("FV forside | Valg 2015 | EVVEVAN", (string)items[0]["Name"]);
             Assert.Equal("Mette Hansen | Socialdemokratiet | Valg 2015 | EVVEVAN", (string)items[9]["Name"]);
-            Assert.EndsWith("/kandidater/Mette Hansen/101", (string)items[9]["Url"]);
+            Assert.EndsWith("/kandidater/mette-hansen/101", (string)items[9]["Url"]);
         }
 
         [Fact]
@@ -120,6 +120,12 @@ namespace EVVEVAN.FV2016.Tests
             Site.WithFile("src/App_Data/parties.json", text => text.Replace("\"Letter\": \"1\"", "\"Letter\": \"Z\""), () =>
             {
                 Assert.Equal(new[] { "C", "O", "V", "Z", "Å" }, PartyLetters(Site.Get("/se-din-stemmeseddel/odense-oest").Text));
+            });
+            Site.WithFile("src/App_Data/parties.json", text => "[]", () =>
+            {
+                var ballot = Site.Get("/se-din-stemmeseddel/odense-oest");
+                Assert.Equal(HttpStatusCode.OK, ballot.Status);
+                Assert.Empty(PartyLetters(ballot.Text));
             });
         }
 

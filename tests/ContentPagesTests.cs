@@ -58,6 +58,7 @@ namespace EVVEVAN.FV2016.Tests
 
             Assert.Contains("<p>Ifølge Mette Hansen skal", page);
             Assert.Contains("mens <a href=\"/nyheder/politik/valg2016/kandidater/pia-kirkegaard/103\">Pia Kirkegaard</a> vil have", page);
+            Assert.Contains("<p>Anne Holm var ikke inviteret, men <a href=\"/nyheder/politik/valg2016/kandidater/anne-holm/109\">Anne Holm</a> kom", page);
         }
 
         [Fact]

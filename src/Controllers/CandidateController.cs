@@ -41,9 +41,8 @@ namespace EVVEVAN.FV2016.Web.Controllers
 
             var candidate = _candidateService.GetCandidate(id);
 
-            // A missing candidate throws instead of returning 404, unlike a non-positive id.
             if (candidate == null)
-                throw new NullReferenceException("candidateid");
+                return HttpNotFound();
 
             // The setting must be present and numeric, or int.Parse throws. The questionnaire
             // counts as answered only when the answer count equals it exactly.

@@ -7,6 +7,7 @@ using System.Web.Mvc;
 using System.Web.Routing;
 using EVVEVAN.FV2016.Service.Interfaces;
 using EVVEVAN.FV2016.Service.Models;
+using EVVEVAN.FV2016.Web.Mvc;
 using Newtonsoft.Json;
 
 namespace EVVEVAN.FV2016.Web.Controllers
@@ -55,9 +56,9 @@ namespace EVVEVAN.FV2016.Web.Controllers
                 candidates = candidates.Skip((page - 1) * size).Take(size).ToList();
             }
 
-            // Both URLs are built by replacing the tokens in the named route templates by hand, so
-            // the name is inserted unencoded and the routes "Candidate" and "CandidateImage" must
-            // exist with {name} and {id}.
+            // Both URLs are built by replacing the tokens in the named route templates by hand, with
+            // the URL-friendly name, so the routes "Candidate" and "CandidateImage" must exist with
+            // {name} and {id}.
             var candidateLinkInfo = candidates.Select(candidate => new CandidateLinkInfo
             {
                 Id = candidate.Id,
@@ -65,10 +66,10 @@ namespace EVVEVAN.FV2016.Web.Controllers
                 PartyName = candidate.Party.Name,
                 PartyLetter = candidate.Party.Letter,
                 ProfileUrl = string.Format("/{0}", ((Route)_routes["Candidate"]).Url
-                                                    .Replace("{name}", candidate.Name)
+                                                    .Replace("{name}", UrlHelpers.UrlFriendly(candidate.Name))
                                                     .Replace("{id}", candidate.Id.ToString(CultureInfo.InvariantCulture))),
                 ImageUrl = string.Format("/{0}", ((Route)_routes["CandidateImage"]).Url
-                                                    .Replace("{name}", candidate.Name)
+                                                    .Replace("{name}", UrlHelpers.UrlFriendly(candidate.Name))
                                                     .Replace("{id}", candidate.Id.ToString(CultureInfo.InvariantCulture))),
                 Elected = candidate.IsElectedConfirmed
             }).ToList();

@@ -51,7 +51,7 @@ namespace EVVEVAN.FV2016.Web.Controllers
 
             // Parties come sorted by Letter as strings. If the first letter parses as a number,
             // that party is moved to the end of the list. Otherwise the parties keep that order.
-            if (int.TryParse(parties[0].Letter, out letter))
+            if (parties.Any() && int.TryParse(parties[0].Letter, out letter))
             {
                 var party = parties[0]; parties.RemoveAt(0);
                 orderedParties = parties.OrderBy(p => p.Letter).ToList();

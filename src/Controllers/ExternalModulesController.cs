@@ -254,9 +254,8 @@ namespace EVVEVAN.FV2016.Web.Controllers
             var bannerConfig = _configurationService.Get<BannerConfig>("topbanner-config");
 
             model.Servertime = DateTime.Now;
-            // This has no null fallback, unlike TopBandCandidates. A missing "topbanner-config" or
-            // Video makes this line throw.
-            model.StreamingImageUrl = string.Format("//stream-capture.example/{0}.jpg", bannerConfig.Video.SelectedStreamingChannel);
+            // A missing "topbanner-config" falls back to the default channel of TopBandCandidates.
+            model.StreamingImageUrl = string.Format("//stream-capture.example/{0}.jpg", bannerConfig != null ? bannerConfig.Video.SelectedStreamingChannel : "dr1");
             model.CandidateTestUrl = "/nyheder/politik/valg2016/kandidat-testen/";
 
             var scribble = _scribbleService.GetEvent(1075171);

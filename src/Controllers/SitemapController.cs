@@ -1,4 +1,5 @@
 using EVVEVAN.FV2016.Service.Interfaces;
+using EVVEVAN.FV2016.Web.Mvc;
 using Newtonsoft.Json;
 using System;
 using System.Collections.Generic;
@@ -138,19 +139,20 @@ namespace EVVEVAN.FV2016.Web.Controllers
                 .GroupBy(c => c.Id)
                 .Select(g => g.FirstOrDefault());
 
-            // The date filter applies only when the start date is on or after the creation date;
-            // an earlier or missing start returns all candidates regardless of end date.
+            // The start date applies only when it is on or after the creation date; the end date
+            // always applies.
             if (_createdDate <= startDate)
-                allCandidates = allCandidates.Where(c => c.LastModified >= startDate && c.LastModified < endDate);
+                allCandidates = allCandidates.Where(c => c.LastModified >= startDate);
+            allCandidates = allCandidates.Where(c => c.LastModified < endDate);
 
-            // The candidate route pattern has its {name} and {id} placeholders replaced by plain
-            // text, without URL encoding.
+            // The candidate route pattern has its {name} and {id} placeholders replaced by the
+            // URL-friendly name and the id.
             return allCandidates
                 .Select(candidate => new Models.Sitemap.SitemapItem
                 {
                     Name = string.Format("{0} | {1} | Valg 2015 | EVVEVAN", candidate.Name, candidate.Party.Name),
                     Url = string.Format("{0}/{1}", _virtualPath, ((Route)_routes["Candidate"]).Url
-                        .Replace("{name}", candidate.Name)
+                        .Replace("{name}", UrlHelpers.UrlFriendly(candidate.Name))
                         .Replace("{id}", candidate.Id.ToString())
                         ),
                     Created = _createdDate.ToString("o"),

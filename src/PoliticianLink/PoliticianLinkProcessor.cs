@@ -37,10 +37,11 @@ namespace EVVEVAN.FV2016.Web.PoliticianLink
             foreach (var paragraphElement in paragraphElements)
             {
                 // Collects names that are already linked as [name](type:id), so they are not
-                // tagged a second time.
+                // tagged a second time. The leading space lets a link at the very start of the
+                // paragraph match too.
                 var linkPattern = new Regex(@"(\[(?<name>.*?)\] | \[(?<name>.*?)\]\((?<type>.*?)\:(?<id>[0-9]*?)\))");
                 var ignoreMatches =
-                    linkPattern.Matches(paragraphElement.Text);
+                    linkPattern.Matches(" " + paragraphElement.Text);
                 foreach (Match match in ignoreMatches)
                 {
                     var name = match.Groups["name"].Value;
@@ -72,12 +73,12 @@ namespace EVVEVAN.FV2016.Web.PoliticianLink
 
                             // Drops the one boundary character matched on each side, so the
                             // matched text is the name plus any "s". Replace then rewrites every
-                            // occurrence of it in the paragraph.
+                            // occurrence of it in the paragraph that is not inside brackets.
                             string name = match.Value.Remove(0, 1).Remove(match.Value.Length - 2);
 
                             Debug.WriteLine("Tagging: "+searchItem.Word);
                             string finalString  = FormatSearchItemToTag(name, searchItem);
-                            paragraphElement.Text = paragraphElement.Text.Replace(name, finalString);
+                            paragraphElement.Text = Regex.Replace(paragraphElement.Text, @"(?<!\[)" + Regex.Escape(name) + @"(?!\])", finalString);
 
                             found.Add(searchItem.Word);
                         }

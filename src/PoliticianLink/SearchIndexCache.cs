@@ -41,7 +41,8 @@ namespace EVVEVAN.FV2016.Web.PoliticianLink
                 }
                 catch (Exception)
                 {
-                    ;
+                    // Lets the next call load again.
+                    _lastSearchIndexLoad = DateTime.MinValue;
                 }
                 return _searchCache;
             }

@@ -1,4 +1,3 @@
-using System;
 using System.Collections.Generic;
 using EVVEVAN.DRCMSRedesign.Presentation.Web.Models.Media;
 using EVVEVAN.FV2016.Service.Models.Elections;
@@ -37,10 +36,7 @@ namespace EVVEVAN.FV2016.Web.Components.Candidate
             public PartyInformation PartyInformation { get; set; }
             public List<PartyLocalVote> PartyLocalVotes { get; set; }
 
-            /// <summary>
-            /// Each of the party's candidates paired with this item, as the nominated candidate map takes them.
-            /// </summary>
-            public List<Tuple<Item, PartyCandidateWrapper>> PartyCandidates { get; set; }
+            public List<PartyCandidateWrapper> PartyCandidates { get; set; }
         }
     }
 
