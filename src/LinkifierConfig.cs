@@ -1,4 +1,4 @@
-using EVVEVAN.FV2016.Web.Linkifer;
+using EVVEVAN.FV2016.Web.Linkifier;
 using EVVEVAN.WCMS.Web.Mvc.Linkifier;
 
 namespace EVVEVAN.FV2016.Web

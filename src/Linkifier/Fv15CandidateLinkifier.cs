@@ -2,7 +2,7 @@ using System.Web;
 using EVVEVAN.FV2016.Web.Mvc;
 using EVVEVAN.WCMS.Web.Mvc.Linkifier;
 
-namespace EVVEVAN.FV2016.Web.Linkifer
+namespace EVVEVAN.FV2016.Web.Linkifier
 {
     /// <summary>
     /// Renders the tag [name](fv15candidate:id) that PoliticianLinkProcessor writes as a link to
