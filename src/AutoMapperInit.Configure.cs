@@ -50,7 +50,7 @@ namespace EVVEVAN.FV2016.Web
                 dr.CreateMap<BasicCandidate, ShortCandidateViewModel>()
                     .ForMember(m => m.FlickrUrl, o => o.MapFrom(c => c.Name))
                     .ForMember(m => m.Name, o => o.MapFrom(c => c.Name))
-                    .ForMember(m => m.DRKaandidatURL, o => o.MapFrom(c => c.CandidatePageUrl))
+                    .ForMember(m => m.DRKandidatURL, o => o.MapFrom(c => c.CandidatePageUrl))
                     .ForMember(m => m.ImageUrl, o => o.Ignore())
                     .ForMember(m => m.Id, o => o.MapFrom(c => c.Id));
 

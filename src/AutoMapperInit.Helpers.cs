@@ -458,12 +458,12 @@ namespace EVVEVAN.FV2016.Web
         {
             if (string.IsNullOrEmpty(key)) throw new ArgumentNullException("key", "type cannot be null or empty. Come on!");
 
-            var type = ConfigurationManager.AppSettings[key];
+            var baseUrl = ConfigurationManager.AppSettings[key];
             // The returned value is the configured base URL. The exception names the missing key
             // to help with configuration.
-            if (string.IsNullOrEmpty(type)) throw new ConfigurationErrorsException(string.Format("The key {0} is not set in web.config please fix!", key));
+            if (string.IsNullOrEmpty(baseUrl)) throw new ConfigurationErrorsException(string.Format("The key {0} is not set in web.config please fix!", key));
 
-            return type;
+            return baseUrl;
         }
 
         static ArticleList GetSharedItems(int amount)

@@ -142,7 +142,7 @@ namespace EVVEVAN.FV2016.Web
 						));
                 #endregion
 
-                #region Electins Common
+                #region Elections Common
 
                 // Adds a leading hash to the colour only when it is not empty, so the client gets
                 // a CSS hex colour.
@@ -310,7 +310,7 @@ namespace EVVEVAN.FV2016.Web
             // candidate row, so Item4 must not be null. WeightedVotes becomes
             // EncodeParameters.Dash when the party type is known and not a person vote; with no
             // party type the candidate's own votes are shown.
-            mapper.CreateMap<Tuple<PartyCandidate, PartyCandidateParty, PartyCandidatePartyType, PartyCandidateLocalArea>, CandidateReesultResponse.Candidate>()
+            mapper.CreateMap<Tuple<PartyCandidate, PartyCandidateParty, PartyCandidatePartyType, PartyCandidateLocalArea>, CandidateResultResponse.Candidate>()
                 .IgnoreAllMembers()
                 .ForMember(j => j.Party, m => m.MapFrom((wrapper, list) => wrapper.Item2 != null && wrapper.Item2.Party != null ? wrapper.Item2.Party.Name : null))
                 .ForMember(j => j.BallotNumber, m => m.MapFrom(t => t.Item1.BallotNumber.ToString()))
@@ -325,7 +325,7 @@ namespace EVVEVAN.FV2016.Web
                 .ForMember(j => j.RegionalOrder, m => m.MapFrom(t => t.Item1.OrderDistrict))
                 .ForMember(j => j.PartyColor, m => m.MapFrom(t => t.Item2.Party.CSSColor.AddHash()))
                 .ForMember(j => j.Age, m => m.MapFrom(t => t.Item1.Age))
-                .ForMember(j => j.PartyType, m => m.MapFrom(t => t.Item3 != null && t.Item3.PartyType != null ? new[] { new CandidateReesultResponse.Candidate.PartyResultType { Title = t.Item3.PartyType.PartyTypeName } } : null))
+                .ForMember(j => j.PartyType, m => m.MapFrom(t => t.Item3 != null && t.Item3.PartyType != null ? new[] { new CandidateResultResponse.Candidate.PartyResultType { Title = t.Item3.PartyType.PartyTypeName } } : null))
                 .ForMember(j => j.IsOutsideRegion, m => m.MapFrom(t => t.Item1.AreaCode == t.Item4.ElectedLocalArea ? "F" : "T"))
                 .ForMember(j => j.IsPersonVote, m => m.MapFrom(t => t.Item3 != null && t.Item3.PartyType != null ? t.Item3.PartyType.IsPersonVote : false));
             #endregion

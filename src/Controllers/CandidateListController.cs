@@ -60,13 +60,13 @@ namespace EVVEVAN.FV2016.Web.Controllers
             
             try
             {
-                foreach (var partie in orderedParties)
+                foreach (var party in orderedParties)
                 {
                     // Each party becomes one group on the ballot; parties with no candidates in
                     // this constituency are left out.
-                    var partiesWithCandidates = Mapper.Map<CandidateArticleList>(partie);
+                    var partiesWithCandidates = Mapper.Map<CandidateArticleList>(party);
                     partiesWithCandidates.Items =
-                        Mapper.Map<List<CandidateArticleListItem>>(_compositeCandidateService.GetCandidatesByConstituency(constituencySlug, partie.Id));
+                        Mapper.Map<List<CandidateArticleListItem>>(_compositeCandidateService.GetCandidatesByConstituency(constituencySlug, party.Id));
                     if (!partiesWithCandidates.Items.Any()) continue;
                     viewModel.PartiesWithCandidates.Add(partiesWithCandidates);
                 }

@@ -26,7 +26,7 @@ namespace EVVEVAN.FV2016.Web.Controllers
         /// page that uses it.
         /// </summary>
         private static readonly string EmbedUrl = ConfigurationManager.AppSettings["meningsmaaling-embed-url"];
-        private static readonly string EmbedUrlCandidateMovement = ConfigurationManager.AppSettings["vaelgervandring-embed-url"];
+        private static readonly string EmbedUrlVoterMovement = ConfigurationManager.AppSettings["vaelgervandring-embed-url"];
 
         public CustomArticlesController(IArticleService articleService, IHtmlResourceService htmlResourceService,
             IRESTClient restClient, IConstituencyService constituencyService)
@@ -92,7 +92,7 @@ namespace EVVEVAN.FV2016.Web.Controllers
         {
             var viewModel = Mapper.Map<ArticleView>(_articleService.GetWebCmsArticle("/vaelgervandringer"));
             viewModel.PageTitle = "Vælgervandringer";
-            ViewBag.Content = _htmlResourceService.GetHtml(new Uri(EmbedUrlCandidateMovement));
+            ViewBag.Content = _htmlResourceService.GetHtml(new Uri(EmbedUrlVoterMovement));
             viewModel.IsResponsive = true;
 
             SearchableHelper.EnsureUrn(viewModel, "urn:dr:valg2015:vaelgervandringer");

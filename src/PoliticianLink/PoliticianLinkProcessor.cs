@@ -107,18 +107,18 @@ namespace EVVEVAN.FV2016.Web.PoliticianLink
                 }
             }
 
-            var queqe = false;
+            var removeOpenBracket = false;
             foreach (var keyValuePair in indexer.Reverse())
             {
                 if (keyValuePair.Value == ']' && (keyValuePair.Key + 1 >= chars.Length || chars[keyValuePair.Key + 1] != '('))
                 {
-                    queqe = true;
+                    removeOpenBracket = true;
                     text = text.Remove(keyValuePair.Key, 1);
                 }
 
-                if (keyValuePair.Value == '[' && queqe)
+                if (keyValuePair.Value == '[' && removeOpenBracket)
                 {
-                    queqe = false;
+                    removeOpenBracket = false;
                     text = text.Remove(keyValuePair.Key, 1);
                 }
             }

@@ -93,18 +93,18 @@ namespace EVVEVAN.FV2016.Web.PoliticianLink
             searchItems.AddRange(candidates);
 
             // use list, for select to have effect
-            var ambigousSearchWords = searchItems.Select(a => new
+            var ambiguousSearchWords = searchItems.Select(a => new
             {
                 word = a.Word,
                 count = searchItems.Count(b => b.Word == a.Word)
             }).Where(a => a.count > 1).ToList();
 
-            var searchItemsWithoutAmbigousSearchItems = searchItems.Where(
-                a => !ambigousSearchWords.Any(b => b.word == a.Word));
+            var searchItemsWithoutAmbiguousSearchItems = searchItems.Where(
+                a => !ambiguousSearchWords.Any(b => b.word == a.Word));
 
             // Group by first word
             var sortedDict = new SortedDictionary<string, List<SearchItem>>(StringComparer.InvariantCultureIgnoreCase);
-            foreach (var searchItem in searchItemsWithoutAmbigousSearchItems)
+            foreach (var searchItem in searchItemsWithoutAmbiguousSearchItems)
             {
                 // Several full names can share a first word. All of them go into that key's list.
                 var key = searchItem.Word.Split(" ".ToCharArray()).First();

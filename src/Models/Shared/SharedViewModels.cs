@@ -29,7 +29,7 @@ namespace EVVEVAN.FV2016.Web.Models.Shared
         public int Id { get; set; }
         public string Name { get; set; }
         public string FlickrUrl { get; set; }
-        public string DRKaandidatURL { get; set; }
+        public string DRKandidatURL { get; set; }
         public string ImageUrl { get; set; }
     }
 

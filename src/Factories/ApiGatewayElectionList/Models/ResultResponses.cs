@@ -27,7 +27,7 @@ namespace EVVEVAN.FV2016.Web.Factories.ApiGatewayElectionList.Models.Results
         public string LocalAreaName { get; set; }
     }
 
-    public class CandidateReesultResponse
+    public class CandidateResultResponse
     {
         /// <summary>
         /// A party list candidate that also tells whether its party counts person votes.
