@@ -82,9 +82,7 @@ namespace EVVEVAN.FV2016.Web
             var firstOrDefault = agent.Postings.FirstOrDefault();
             if (firstOrDefault == null || string.IsNullOrEmpty(firstOrDefault.Url)) return string.Empty;
 
-            var profileUrl = "http://www.newsroom.example" + firstOrDefault.Url;
-
-            return profileUrl;
+            return "http://www.newsroom.example" + firstOrDefault.Url;
         }
 
         private static FactBox GetStaticFactBox(Agent agent)
@@ -296,7 +294,7 @@ namespace EVVEVAN.FV2016.Web
 
         private static FactViewModel MapFactViewModel(Candidate candidate)
         {
-            var factViewModel = new FactViewModel
+            return new FactViewModel
             {
                 Name = candidate.Name,
                 ContentText = WebUtility.HtmlDecode(candidate.Cv),
@@ -308,15 +306,11 @@ namespace EVVEVAN.FV2016.Web
                 Blog = UrlHelpers.CleanUrl(candidate.Blog),
                 Video = UrlHelpers.CleanUrl(candidate.Video)
             };
-
-            return factViewModel;
         }
 
         private static PartyArticleViewModel MapPartyArticleViewModel(Candidate candidate)
         {
-            var partyArticle = new PartyArticleViewModel { PartyLetter = candidate.Party.Letter, PartyName = candidate.Party.Name };
-
-            return partyArticle;
+            return new PartyArticleViewModel { PartyLetter = candidate.Party.Letter, PartyName = candidate.Party.Name };
         }
 
         private static MainPointsViewModel MapMainPointsViewModel(Candidate candidate)
@@ -436,9 +430,7 @@ namespace EVVEVAN.FV2016.Web
             // postings list are left unchanged.
             var priority = 1;
 
-            Agent forcedAgent;
-
-            forcedAgent = new Agent
+            return new Agent
             {
                 AgentGuid = originAgent.AgentGuid,
                 Headline = originAgent.Headline,
@@ -446,7 +438,6 @@ namespace EVVEVAN.FV2016.Web
                 PriorityListGuid = originAgent.PriorityListGuid,
                 Postings = originAgent.Postings.Select(x => UpdatePriority(x, priority)).ToList()
             };
-            return forcedAgent;
         }
 
         private static Posting UpdatePriority(Posting posting, int priority)

@@ -90,7 +90,7 @@ namespace EVVEVAN.FV2016.Web
 
             Mapper.CreateMap<PartyResult, Models.Results.PartyResult>();
             Mapper.CreateMap<AreaResult, Models.Results.AreaResult>()
-                .ForMember(n => n.RenderMandateView, opt => opt.MapFrom(p => (int) p.AreaType <= 3));
+                .ForMember(n => n.RenderMandateView, opt => opt.MapFrom(p => p.AreaType <= AreaType.Storkreds));
 
             Mapper.CreateMap<Result, Models.Results.Result>();
             Mapper.CreateMap<ElectedCandidate, Models.Results.ElectedCandidate>();

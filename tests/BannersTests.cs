@@ -8,7 +8,7 @@ using Xunit;
 namespace EVVEVAN.FV2016.Tests
 {
     /// <summary>
-    /// J26-J35: banners, result data, live data and time.
+    /// Banners, result data, live data and time.
     /// </summary>
     public class BannersTests
     {

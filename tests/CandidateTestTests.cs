@@ -7,7 +7,7 @@ using Xunit;
 namespace EVVEVAN.FV2016.Tests
 {
     /// <summary>
-    /// J15-J20: the candidate test.
+    /// The candidate test.
     /// </summary>
     public class CandidateTestTests
     {

@@ -7,7 +7,7 @@ using Xunit;
 namespace EVVEVAN.FV2016.Tests
 {
     /// <summary>
-    /// J10-J14: candidate page, image, ballot, link info and sitemap.
+    /// Candidate page, image, ballot, link info and sitemap.
     /// </summary>
     public class CandidatesTests
     {

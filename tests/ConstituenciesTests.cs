@@ -5,7 +5,7 @@ using Xunit;
 namespace EVVEVAN.FV2016.Tests
 {
     /// <summary>
-    /// J21-J25: constituency pages, constituency JSON, house numbers and result notification.
+    /// Constituency pages, constituency JSON, house numbers and result notification.
     /// </summary>
     public class ConstituenciesTests
     {

@@ -4,7 +4,7 @@ using Xunit;
 namespace EVVEVAN.FV2016.Tests
 {
     /// <summary>
-    /// J1-J9: pages with an article from the content system.
+    /// Pages with an article from the content system.
     /// </summary>
     public class ContentPagesTests
     {

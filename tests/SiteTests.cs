@@ -12,7 +12,7 @@ using Xunit;
 namespace EVVEVAN.FV2016.Tests
 {
     /// <summary>
-    /// J36-J39: status, site disabled, live Q&A comment and placeholder top band; the public prefix.
+    /// Status, site disabled, live Q&A comment and placeholder top band; the public prefix.
     /// </summary>
     public class SiteTests
     {

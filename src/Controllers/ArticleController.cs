@@ -78,8 +78,6 @@ namespace EVVEVAN.FV2016.Web.Controllers
         {
             var articleWrapper = Mapper.Map<ArticleWrapper>(_articleService.GetWebCmsArticle("/live"));
             var viewModel = Mapper.Map<LivePageView>(articleWrapper);
-            // Assigns the property to itself and has no effect.
-            viewModel.PostingGuid = viewModel.PostingGuid;
             viewModel.LivePageViewModel = LivePageHelper.GetLivePageViewModel(viewModel, Mapper.Map<IEnumerable<EVVEVAN.Web.UI.Model.ImageInfo>>(articleWrapper.Images), _livePageService);
             viewModel.IsResponsive = true;
 

@@ -84,8 +84,7 @@ namespace EVVEVAN.FV2016.Web.Controllers
             {
                 if (!model.BannerConfig.Config.EnableVideo)
                 {
-                    var scribble = _scribbleService.GetEvent(ScribbleId);
-                    model.Scribble = scribble;
+                    model.Scribble = _scribbleService.GetEvent(ScribbleId);
                 }
             }
 
@@ -122,8 +121,7 @@ namespace EVVEVAN.FV2016.Web.Controllers
             var model = new TopBannerViewModel();
 
 
-            var scribble = _scribbleService.GetEvent(ScribbleId);
-            model.Scribble = scribble;
+            model.Scribble = _scribbleService.GetEvent(ScribbleId);
 
 
             var candidates = _candidateService.GetBannerCandidates();

@@ -25,7 +25,7 @@ namespace EVVEVAN.FV2016.Web.Controllers
             var ip = HttpRequestHelper.GetClientIp(ControllerContext.HttpContext);
 
             // The service result is ignored; the caller always receives an empty 200 response.
-            var r = _eventService.PostComment(id, userName, comment, ip);
+            _eventService.PostComment(id, userName, comment, ip);
 
             return new EmptyResult();
         }
