@@ -169,7 +169,7 @@ namespace EVVEVAN.FV2016.Web
             {
                 var itemListPriorities = configurationService.GetFullWidthUrls("politik").ToList();
 
-                if (!itemListPriorities.Any()) throw new KeyNotFoundException("Couldn't find any fullwidthItems"); ;
+                if (!itemListPriorities.Any()) throw new KeyNotFoundException("Couldn't find any fullwidthItems");
 
                 var currentUrlArray = (!string.IsNullOrEmpty(articleWrapper.Path) ? articleWrapper.Path : string.Empty).ToLowerInvariant().Split(new[] { '/' }, StringSplitOptions.RemoveEmptyEntries);
 

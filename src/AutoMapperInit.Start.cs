@@ -126,7 +126,7 @@ namespace EVVEVAN.FV2016.Web
             Mapper.CreateMap<PostCode, Models.Constituency.PostCode>()
                .ForMember(dest => dest.Constituency, opt => opt.Ignore());
             Mapper.CreateMap<Service.Models.Question, Models.Match.Question>()
-               .ForMember(dest => dest.Match, opt => opt.Ignore()); ;
+               .ForMember(dest => dest.Match, opt => opt.Ignore());
             // This base map holds the shared page settings; maps that call
             // InheritMappingFromDestinationBaseType take these members unless they set their own,
             // as FvViewBase does with IsResponsive false.
